@@ -2070,7 +2070,7 @@ namespace RALNOZA.TesterConfigTTD
         {
             try
             {
-                foreach (object obj in listViewConfigs.Items)
+                foreach (object obj in new ArrayList(listViewConfigs.Items))
                 {
                     // CloseFile closes the selected item and then selects the last remaining one,
                     // so each pass closes one file.
