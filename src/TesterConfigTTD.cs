@@ -2139,8 +2139,8 @@ namespace RALNOZA.TesterConfigTTD
                 switch (e.ClickedItem.Text)
                 {
                     case "New":
-                        ClearLabels();
                         NewFile();
+                        ClearLabels();
                         break;
 
                     case "Open":
@@ -2376,8 +2376,8 @@ namespace RALNOZA.TesterConfigTTD
             try
             {
                 XmlTreeName = "";
-                ClearLabels();
                 NewFile();
+                ClearLabels();
             }
             catch
             {
