@@ -1486,10 +1486,12 @@ namespace RALNOZA.TesterConfigTTD
                         dataGridView.Enabled = true;
                         // Every row is selected so that each row carrying a Link File is removed;
                         // local rows stay.
-                        dataGridView.SelectAll();
+                        foreach (DataGridViewRow r in dataGridView.Rows) r.Selected = true;
                         foreach (DataGridViewRow r in dataGridView.SelectedRows)
                         {
-                            if (!r.IsNewRow && r.Cells[LINKFILE].Value.ToString() != "") dataGridView.Rows.Remove(r);
+                            // The current cell is left first, so that its open edit is not written into the row
+                            // that moves up.
+                            if (!r.IsNewRow && r.Cells[LINKFILE].Value.ToString() != "") { dataGridView.CurrentCell = null; ((DataRowView)r.DataBoundItem).Delete(); }
                         }
                         dataGridView.ClearSelection();
                         dataGridView_SelectionChanged(null, null);
@@ -2555,7 +2557,9 @@ namespace RALNOZA.TesterConfigTTD
                     foreach (DataGridViewRow r in dataGridView.SelectedRows)
                     {
                         // Only local rows are deleted; rows carrying a Link File stay.
-                        if (!r.IsNewRow && r.Cells[LINKFILE].Value.ToString() == "") dataGridView.Rows.Remove(r);
+                        // The current cell is left first, so that its open edit is not written into the row
+                        // that moves up.
+                        if (!r.IsNewRow && r.Cells[LINKFILE].Value.ToString() == "") { dataGridView.CurrentCell = null; ((DataRowView)r.DataBoundItem).Delete(); }
                     }
                     if (openFiles.ContainsKey(currentDisplayedFile))
                         openFiles[currentDisplayedFile].SaveFlag = true;
