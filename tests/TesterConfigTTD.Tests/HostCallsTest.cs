@@ -23,7 +23,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
 
                 host.PlugIn.MenuMessages("Open");
 
-                Assert.Equal(new[] { "Own=2" }, OpenMessageTest.Rows(host.PlugIn.GetConfiguration(file, false)));
+                Assert.Equal(new[] { "Own=2" }, Hosted.Rows(host.PlugIn.GetConfiguration(file, false)));
                 Assert.Single(host.Get<ListView>("listViewConfigs").Items);
             }
         }
@@ -36,7 +36,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 string link = host.Config("link.xml", null, "Linked=1");
                 host.Tree(host.Config("main.xml", link, "Own=1"));
                 host.PlugIn.MenuMessages("Save");
-                Assert.Equal(new[] { "Own=1", "Linked=1" }, OpenMessageTest.Rows(host.PlugIn.GetConfiguration()));
+                Assert.Equal(new[] { "Own=1", "Linked=1" }, Hosted.Rows(host.PlugIn.GetConfiguration()));
 
                 host.Tree(host.Config("broken.xml", Path.Combine(host.Dir, "gone.xml"), "Own=1"));
                 host.Answer(DialogResult.OK, DialogResult.OK);
@@ -61,7 +61,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 GlobalVariable.SetGlobalVariable("EmptyGlobal", "");
                 host.Tree(host.Config("main.xml", null, "Remembered=1=", "EmptyGlobal=2=", "Unknown=3=", " =4", "Plain=5"));
 
-                Assert.Equal(new[] { "Remembered=7", "EmptyGlobal=2", "Unknown=3", "Plain=5" }, OpenMessageTest.Rows(host.PlugIn.GetConfiguration()));
+                Assert.Equal(new[] { "Remembered=7", "EmptyGlobal=2", "Unknown=3", "Plain=5" }, Hosted.Rows(host.PlugIn.GetConfiguration()));
             }
         }
 

@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using RALNOZA.QTMInterface;
 using RALNOZA.QTMSecurity;
 using Xunit;
@@ -25,6 +27,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
         public readonly List<string> Shown = new List<string>();
         private readonly Queue<object> answers = new Queue<object>();
         private readonly Timer timer = new Timer();
+        private string unanswered = "";
 
         public Hosted()
         {
@@ -32,11 +35,13 @@ namespace RALNOZA.TesterConfigTTD.Tests
             QSecurity.UserAccessLevel = AccessLevel.Engineer;
             PlugIn.OnConfigInfo(new WSpaceConfig { ShowToolTips = true });
             PlugIn.Dock = DockStyle.Fill;
+            Form.Size = new Size(1000, 700);
             Form.Controls.Add(PlugIn);
             Form.Show();
             Application.DoEvents();
             timer.Interval = 50;
             timer.Tick += AnswerDialog;
+            timer.Start();
         }
 
         /// <summary>
@@ -70,32 +75,25 @@ namespace RALNOZA.TesterConfigTTD.Tests
 
         /// <summary>
         /// Answers the dialogs that come next, in turn: a DialogResult closes a message box or
-        /// dialog, a string is typed into a file dialog's name box and its button clicked.
+        /// dialog, a string is typed into a file dialog's name box and its button clicked. A
+        /// dialog without an answer is cancelled, and fails the test when it ends.
         /// </summary>
         public void Answer(params object[] dialogAnswers)
         {
             foreach (object answer in dialogAnswers)
                 answers.Enqueue(answer);
-            timer.Start();
-        }
-
-        /// <summary>
-        /// The answers not used yet, which a test expects to be none.
-        /// </summary>
-        public int Unanswered
-        {
-            get { return answers.Count; }
         }
 
         private void AnswerDialog(object sender, EventArgs e)
         {
             Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
-            if (dialog == Form || !dialog.Visible || answers.Count == 0 || dialog.Tag == (object)this)
+            if (dialog == Form || !dialog.Visible || dialog.Tag == (object)this)
                 return;
             dialog.Tag = this;
             FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Shown.Add(text == null ? dialog.Text : (string)text.GetValue(dialog));
-            object answer = answers.Dequeue();
+            unanswered += answers.Count == 0 ? Shown[Shown.Count - 1] + "; " : "";
+            object answer = answers.Count == 0 ? DialogResult.Cancel : answers.Dequeue();
             if (answer is DialogResult)
             {
                 dialog.DialogResult = (DialogResult)answer;
@@ -119,28 +117,98 @@ namespace RALNOZA.TesterConfigTTD.Tests
         }
 
         /// <summary>
-        /// Clicks the item of that text on the menu bar, in a menu under it, or on the list's or
-        /// the grid's context menu.
+        /// Clicks with the mouse the item of that text on the menu bar, in a menu under it, or on
+        /// the list's or the grid's context menu, opening the menu first. The item must be enabled.
         /// </summary>
         public void Click(string text)
         {
-            foreach (ToolStrip strip in new ToolStrip[] { Get<MenuStrip>("menuStrip"), Get<ListView>("listViewConfigs").ContextMenuStrip, Get<DataGridView>("dataGridView").ContextMenuStrip })
-                foreach (ToolStripItem item in strip.Items)
-                {
-                    ToolStripMenuItem menu = item as ToolStripMenuItem;
-                    foreach (ToolStripItem sub in menu.DropDownItems)
-                        if (sub.Text == text)
+            ListView list = Get<ListView>("listViewConfigs");
+            DataGridView grid = Get<DataGridView>("dataGridView");
+            foreach (ToolStrip strip in new ToolStrip[] { Get<MenuStrip>("menuStrip"), list.ContextMenuStrip, grid.ContextMenuStrip })
+                foreach (ToolStripMenuItem item in strip.Items)
+                    foreach (ToolStripItem clicked in new ArrayList(item.DropDownItems) { item })
+                        if (clicked.Text.Trim() == text)
                         {
-                            sub.PerformClick();
+                            if (strip is ContextMenuStrip)
+                                ((ContextMenuStrip)strip).Show(strip == list.ContextMenuStrip ? (Control)list : grid, 5, 5);
+                            if (clicked != item)
+                                Click(strip, item.Bounds);
+                            Assert.True(clicked.Enabled, text);
+                            Click(clicked.Owner, clicked.Bounds);
                             return;
                         }
-                    if (item.Text.Trim() == text)
-                    {
-                        item.PerformClick();
-                        return;
-                    }
-                }
             throw new ArgumentException(text);
+        }
+
+        /// <summary>
+        /// Moves the mouse to the middle of an area of a control, then presses, releases and
+        /// clicks the button there.
+        /// </summary>
+        public void Click(Control control, Rectangle area, MouseButtons button = MouseButtons.Left)
+        {
+            Application.DoEvents();
+            foreach (string mouseEvent in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                control.GetType().GetMethod(mouseEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(mouseEvent == "OnMouseMove" ? MouseButtons.None : button, 1, area.X + area.Width / 2, area.Y + area.Height / 2, 0) });
+        }
+
+        /// <summary>
+        /// The grid's rows as "Name=Value", with " (linked)" after a row from the link file.
+        /// </summary>
+        public string[] Rows()
+        {
+            List<string> rows = new List<string>();
+            foreach (DataGridViewRow row in Get<DataGridView>("dataGridView").Rows)
+                if (!row.IsNewRow)
+                    rows.Add(row.Cells["Name"].Value + "=" + row.Cells["Value"].Value + (row.Cells["Link File"].Value.ToString() == "" ? "" : " (linked)"));
+            return rows.ToArray();
+        }
+
+        /// <summary>
+        /// The rows handed to the host as "Name=Value".
+        /// </summary>
+        public static string[] Rows(ArrayList configuration)
+        {
+            List<string> rows = new List<string>();
+            foreach (TesterConfigurationInfo info in configuration)
+                rows.Add(info.Name + "=" + info.Value);
+            return rows.ToArray();
+        }
+
+        /// <summary>
+        /// A saved file's rows as "Name=Value", then its link file.
+        /// </summary>
+        public static string[] Saved(string file)
+        {
+            List<string> saved = new List<string>();
+            XmlDocument xml = new XmlDocument();
+            xml.Load(file);
+            foreach (XmlNode row in xml.SelectNodes("//Config"))
+                saved.Add(row["Name"].InnerText + "=" + row["Value"].InnerText);
+            saved.Add(xml.SelectSingleNode("/ArrayOfSerialConfig/LinkFile").InnerText);
+            return saved.ToArray();
+        }
+
+        /// <summary>
+        /// Clicks a grid cell; a text cell is then typed into and the edit committed.
+        /// </summary>
+        public void Edit(int row, string column, string text = null)
+        {
+            DataGridView grid = Get<DataGridView>("dataGridView");
+            Click(grid, grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false));
+            if (text != null)
+            {
+                grid.EditingControl.Text = text;
+                grid.EndEdit();
+            }
+        }
+
+        /// <summary>
+        /// Clicks a tab of the file list with the mouse button.
+        /// </summary>
+        public void ClickTab(int index, MouseButtons button)
+        {
+            ListView list = Get<ListView>("listViewConfigs");
+            Click(list, list.Items[index].Bounds, button);
         }
 
         public void Dispose()
@@ -148,6 +216,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
             timer.Stop();
             Form.Dispose();
             Directory.Delete(Dir, true);
+            Assert.Equal("", unanswered);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections;
-using RALNOZA.QTMInterface;
 using Xunit;
 
 namespace RALNOZA.TesterConfigTTD.Tests
@@ -18,20 +17,9 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 host.PlugIn.MenuMessages("Open");
                 ArrayList rows = host.PlugIn.GetConfiguration(file, false);
 
-                Assert.Equal(new[] { "Own=1", "Shared=linked", "Extra=x" }, Rows(rows));
+                Assert.Equal(new[] { "Own=1", "Shared=linked", "Extra=x" }, Hosted.Rows(rows));
                 Assert.Empty(host.Shown);
             }
-        }
-
-        public static string[] Rows(ArrayList rows)
-        {
-            string[] text = new string[rows.Count];
-            for (int i = 0; i < rows.Count; i++)
-            {
-                TesterConfigurationInfo info = (TesterConfigurationInfo)rows[i];
-                text[i] = info.Name + "=" + info.Value;
-            }
-            return text;
         }
     }
 }
