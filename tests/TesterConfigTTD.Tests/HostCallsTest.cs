@@ -33,22 +33,24 @@ namespace RALNOZA.TesterConfigTTD.Tests
         {
             using (Hosted host = new Hosted())
             {
-                string link = host.Config("link.xml", null, "Linked=1");
-                host.Tree(host.Config("main.xml", link, "Own=1"));
+                string main = host.Config("main.xml", host.Config("link.xml", null, "Linked=1"), "Own=1");
+                host.Tree(main);
                 host.PlugIn.MenuMessages("Save");
                 Assert.Equal(new[] { "Own=1", "Linked=1" }, Hosted.Rows(host.PlugIn.GetConfiguration()));
-
-                host.Tree(host.Config("broken.xml", Path.Combine(host.Dir, "gone.xml"), "Own=1"));
-                host.Answer(DialogResult.OK, DialogResult.OK);
-                host.PlugIn.MenuMessages("Save");
-                Assert.Null(host.PlugIn.GetConfiguration());
 
                 host.Tree(Path.Combine(host.Dir, "missing.xml"));
                 host.Answer(DialogResult.OK, DialogResult.OK);
                 host.PlugIn.MenuMessages("Save");
                 Assert.Null(host.PlugIn.GetConfiguration());
 
-                Assert.Equal(new[] { "Tester Configuration link file does not exist.", "Tester Configuration link file does not exist.", "Tester Configuration file does not exist.", "Tester Configuration file does not exist." }, host.Shown);
+                host.Tree(main);
+                host.PlugIn.MenuMessages("Save");
+                host.Tree(host.Config("broken.xml", Path.Combine(host.Dir, "gone.xml"), "Own=1"));
+                host.Answer(DialogResult.OK, DialogResult.OK);
+                host.PlugIn.MenuMessages("Save");
+                Assert.Null(host.PlugIn.GetConfiguration());
+
+                Assert.Equal(new[] { "Tester Configuration file does not exist.", "Tester Configuration file does not exist.", "Tester Configuration link file does not exist.", "Tester Configuration link file does not exist." }, host.Shown);
             }
         }
 
