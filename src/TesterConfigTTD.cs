@@ -609,7 +609,6 @@ namespace RALNOZA.TesterConfigTTD
             this.toolTipGrid.AutoPopDelay = 5000;
             this.toolTipGrid.InitialDelay = 0;
             this.toolTipGrid.IsBalloon = true;
-            this.toolTipGrid.OwnerDraw = true;
             this.toolTipGrid.ReshowDelay = 0;
             this.toolTipGrid.ShowAlways = true;
             this.toolTipGrid.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
