@@ -75,6 +75,9 @@ namespace RALNOZA.TesterConfigTTD
         /// </summary>
         private static int ID = 1; //For new File
 
+        // Mono's Windows Forms differs from .NET's in the grid's new-row line and the list's label edit.
+        private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
+
         private string configFileName = ""; // holds the objects current Configuration File name
 
         // enshure that this object always has a valid merger list, even if it isn't initialized right.
@@ -88,6 +91,8 @@ namespace RALNOZA.TesterConfigTTD
         public TesterConfigTTD()
         {
             InitializeComponent();
+            // On Mono a click on a tab that listViewConfigs_MouseDown has just selected opens a rename box.
+            listViewConfigs.LabelEdit = !onMono;
 
             // The designer columns are dropped so the grid builds its columns from emptyTable.
             // Those generated columns take their names and header texts from the DataTable column
@@ -547,6 +552,7 @@ namespace RALNOZA.TesterConfigTTD
             this.dataGridView.Size = new System.Drawing.Size(775, 506);
             this.dataGridView.TabIndex = 0;
             this.dataGridView.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_CellEndEdit);
+            this.dataGridView.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_RowEnter);
             this.dataGridView.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_CellMouseEnter);
             this.dataGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_CellValueChanged);
             this.dataGridView.ColumnAdded += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridView_ColumnAdded);
@@ -2625,6 +2631,33 @@ namespace RALNOZA.TesterConfigTTD
 
         private void dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono's CancelCurrentEdit would undo the edit left open on this row.
+            DataRowView view = dataGridView.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (onMono && view != null && !view.IsNew)
+                view.EndEdit();
+        }
+
+        private void dataGridView_RowEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                // Mono commits a row begun on the new-row line only through a second, blank AddNew, and
+                // adds a grid row with nothing behind it; the new row is ended here at once, the extra
+                // grid rows removed and the new-row line brought back.
+                DataRowView view = dataGridView.Rows[e.RowIndex].DataBoundItem as DataRowView;
+                if (onMono && view != null && view.IsNew)
+                {
+                    view.EndEdit();
+                    dataGridView.AllowUserToAddRows = false;
+                    while (dataGridView.Rows.Count > dataGridView.BindingContext[dataGridView.DataSource].Count)
+                        dataGridView.Rows.RemoveAt(dataGridView.Rows.Count - 1);
+                    dataGridView.AllowUserToAddRows = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Exception in RALNOZA.TesterConfigTTD.dataGridView_RowEnter(object sender, DataGridViewCellEventArgs e): " + ex.Message);
+            }
         }
 
         private void dataGridView_KeyUp(object sender, KeyEventArgs e)

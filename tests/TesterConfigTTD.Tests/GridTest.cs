@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using RALNOZA.QTMInterface;
 using Xunit;
@@ -20,6 +21,33 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 host.Edit(0, "Name", "Bin VDD#1");
 
                 Assert.Equal(new[] { "BinVDD1=1" }, host.Rows());
+            }
+        }
+
+        [Fact]
+        public void RowsTypedIntoTheNewRowLineStayInTheirOwnFile()
+        {
+            using (Hosted host = new Hosted())
+            {
+                string untitled = Path.Combine(host.Dir, "untitled.xml");
+                string file = host.Config("main.xml", null, "Own=1");
+                host.Click("New");
+                host.Edit(0, "Name", "A");
+                host.Answer(file);
+                host.Click("Open");
+                host.Edit(0, "Value", "2");
+                host.Edit(1, "Name", "B");
+                host.ClickTab(0, MouseButtons.Left);
+                host.Edit(1, "Name", "C");
+                Assert.Equal(new[] { "A=", "C=" }, host.Rows());
+
+                host.Answer(untitled);
+                host.Click("Save As");
+                host.ClickTab(1, MouseButtons.Left);
+                host.Click("Save");
+
+                Assert.Equal(new[] { "A=", "C=", "" }, Hosted.Saved(untitled));
+                Assert.Equal(new[] { "Own=2", "B=", "" }, Hosted.Saved(file));
             }
         }
 

@@ -203,12 +203,19 @@ namespace RALNOZA.TesterConfigTTD.Tests
         }
 
         /// <summary>
-        /// Clicks a tab of the file list with the mouse button.
+        /// Clicks a tab of the file list with the mouse button on the list's item control, which
+        /// takes the clicks under Mono and reads the pointer's place, and checks that no rename box
+        /// opened there.
         /// </summary>
         public void ClickTab(int index, MouseButtons button)
         {
             ListView list = Get<ListView>("listViewConfigs");
-            Click(list, list.Items[index].Bounds, button);
+            Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+            Rectangle tab = list.Items[index].Bounds;
+            Cursor.Position = list.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2));
+            Click(items, tab, button);
+            foreach (Control box in items.Controls)
+                Assert.False(box.Visible, "rename box");
         }
 
         public void Dispose()
