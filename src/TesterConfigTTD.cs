@@ -759,16 +759,21 @@ namespace RALNOZA.TesterConfigTTD
                 // External resources are not resolved while reading the tree file.
                 Reader.XmlResolver = null;
                 // Only the first ConfigFileName element is used; the loop stops there.
-                while (Reader.Read())
+                try
                 {
-                    if (Reader.LocalName == "ConfigFileName")
+                    while (Reader.Read())
                     {
-                        TheFile = Reader.ReadInnerXml();
-                        break;
+                        if (Reader.LocalName == "ConfigFileName")
+                        {
+                            TheFile = Reader.ReadInnerXml();
+                            break;
+                        }
                     }
                 }
-
-                Reader.Close();
+                finally
+                {
+                    Reader.Close();
+                }
                 // Resolves a relative name against the tree file's location.
                 TheFile = PathUtils.ConvertToAbsolute(XmlTreeName, TheFile); // In case the file name isn't the abolute path
                 //Load Config File
@@ -853,15 +858,20 @@ namespace RALNOZA.TesterConfigTTD
                     // Unlike OpenNewConfig, this loop does not stop early, so the last
                     // ConfigFileName element in the tree wins. The name is used as written and is
                     // not resolved against the tree file.
-                    while (Reader.Read())
+                    try
                     {
-                        if (Reader.LocalName == "ConfigFileName")
+                        while (Reader.Read())
                         {
-                            file = Reader.ReadInnerXml();
+                            if (Reader.LocalName == "ConfigFileName")
+                            {
+                                file = Reader.ReadInnerXml();
+                            }
                         }
                     }
-
-                    Reader.Close();
+                    finally
+                    {
+                        Reader.Close();
+                    }
                     // When the tree names no configuration, ConfigFileName keeps its previous
                     // value.
                     if (file == string.Empty)
@@ -911,13 +921,14 @@ namespace RALNOZA.TesterConfigTTD
                     else
                     {
                         // The tree points at a missing file. Any listed copy of ConfigFileName
-                        // triggers CloseFile on the selected tab before the name is cleared.
+                        // is selected and closed before the name is cleared.
                         foreach (ListViewItem item in listViewConfigs.Items)
                         {
                             if (item.Name.ToLower() == ConfigFileName.ToLower())
                             // Already Open
                             {
                                 //Close File in QTM when there exists a reference.
+                                item.Selected = true;
                                 CloseFile();
                             }
                         }
@@ -1432,14 +1443,16 @@ namespace RALNOZA.TesterConfigTTD
                 ArrayOfSerialConfig linkConfig = new ArrayOfSerialConfig();
                 // The grid is snapshotted first. For an embed the snapshot keeps the rows of an
                 // existing link. For a new link those rows are dropped, because the merge rebuilds
-                // them.
+                // them. The unsaved mark is kept.
+                bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                 openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(isEmbed);
                 currentConfig = (ArrayOfSerialConfig)openFiles[currentDisplayedFile];
+                currentConfig.SaveFlag = saveFlag;
                 linkConfig = LoadConfig(fileName);
                 // Validate returns true when a local row shares a name with the incoming file.
                 // Those rows would take the incoming values, so the user can back out here before
                 // anything is merged.
-                if (Validate(linkConfig))
+                if (linkConfig != null && Validate(linkConfig))
                 {
                     DialogResult discardChanges = MessageBox.Show(this, "Some information of this tester configuration will be overlapped by the link file. Do you want to continue?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                     if (discardChanges == DialogResult.No)
@@ -1592,6 +1605,8 @@ namespace RALNOZA.TesterConfigTTD
                         currentConfig2.EditableAtGoNoGo = mergerConfig.EditableAtGoNoGo;
                         currentConfig2.PartOfUnitID = mergerConfig.PartOfUnitID;
                         currentConfig2.RememberLastValue = mergerConfig.RememberLastValue;
+                        currentConfig2.OverwriteWhenLinked = mergerConfig.OverwriteWhenLinked;
+                        currentConfig2.DropdownOptions = mergerConfig.DropdownOptions;
 
                         #endregion
 
@@ -1812,8 +1827,8 @@ namespace RALNOZA.TesterConfigTTD
                     //Change the properties of selected List View
                     if (listViewConfigs.SelectedItems.Count > 0)
                     {
-                        // Only Text and ToolTipText change; Name keeps the path the item was
-                        // opened with.
+                        // Name and ToolTipText take the new path, Text its file name.
+                        listViewConfigs.SelectedItems[0].Name = currentDisplayedFile;
                         listViewConfigs.SelectedItems[0].Text = fileName;
                         listViewConfigs.SelectedItems[0].ToolTipText = currentDisplayedFile;
                     }
@@ -2100,8 +2115,18 @@ namespace RALNOZA.TesterConfigTTD
                 if (listViewConfigs.SelectedItems.Count > 0)
                 {
                     string fileName = listViewConfigs.SelectedItems[0].ToolTipText;
-                    // The save prompt runs while the item and its openFiles entry still exist.
+                    // The save prompt runs while the item and its openFiles entry still exist, and
+                    // saves the grid on screen, so the selected item is shown first. Showing it
+                    // commits the open edit of the tab shown before, which leaves the item's
+                    // unsaved mark as it was.
+                    bool saveFlag = openFiles.ContainsKey(fileName) && openFiles[fileName].SaveFlag;
+                    dataGridView.DataSource = listViewConfigs.SelectedItems[0].Tag;
+                    if (fileName.StartsWith("New File")) ClearLabels(); else ShowOpenedFile(fileName);
+                    if (openFiles.ContainsKey(fileName)) openFiles[fileName].SaveFlag = saveFlag;
                     PrepareToCloseFile(fileName);
+                    // The current cell is left here, so that showing the next tab commits no open
+                    // edit into it.
+                    dataGridView.CurrentCell = null;
 
                     //(can be TabPages, that are not in the tabControl1, because of missing merger files)
                     openFiles.Remove(fileName);
@@ -2219,9 +2244,12 @@ namespace RALNOZA.TesterConfigTTD
         {
             try
             {
-                // The snapshot refreshes LinkFile from the link label before it is checked.
+                // The snapshot refreshes LinkFile from the link label before it is checked, and
+                // keeps the unsaved mark.
+                bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                 openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(false);
                 ArrayOfSerialConfig currentConfig = (ArrayOfSerialConfig)openFiles[currentDisplayedFile];
+                currentConfig.SaveFlag = saveFlag;
                 if (currentConfig.LinkFile != string.Empty)
                 {
                     RemoveLink();
@@ -2240,6 +2268,8 @@ namespace RALNOZA.TesterConfigTTD
 
         private void openLinkFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (listViewConfigs.SelectedItems.Count == 0)
+                return;
             string Tabfilename = listViewConfigs.SelectedItems[0].ToolTipText;
 
             if (openFiles.ContainsKey(Tabfilename))
@@ -2309,7 +2339,9 @@ namespace RALNOZA.TesterConfigTTD
                 string fileName = FileDialogOpen();
                 if (fileName != "")
                 {
+                    bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                     openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(false);
+                    openFiles[currentDisplayedFile].SaveFlag = saveFlag;
                     // Embedding the file that is already linked is refused until the link is
                     // removed.
                     if (fileName == ((ArrayOfSerialConfig)openFiles[currentDisplayedFile]).LinkFile)
@@ -2362,9 +2394,10 @@ namespace RALNOZA.TesterConfigTTD
                 UpdateCellActivation();
                 if (listViewConfigs.SelectedItems.Count > 0)
                 {
-                    // currentDisplayedFile follows the selected tab's ToolTipText, which is "New
-                    // File N" for untitled tabs.
-                    currentDisplayedFile = listViewConfigs.SelectedItems[0].ToolTipText;
+                    // currentDisplayedFile follows the selected tab's ToolTipText. Untitled "New
+                    // File N" tabs have no path, so it is cleared for them and Save goes through
+                    // Save As.
+                    currentDisplayedFile = listViewConfigs.SelectedItems[0].ToolTipText.StartsWith("New File") ? "" : listViewConfigs.SelectedItems[0].ToolTipText;
                 }
             }
             catch (Exception ex)

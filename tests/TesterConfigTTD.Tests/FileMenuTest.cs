@@ -94,11 +94,18 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 ListView list = host.Get<ListView>("listViewConfigs");
                 string untitled = Path.Combine(host.Dir, "untitled.xml");
                 host.Click("New");
+                host.Answer(host.Config("other.xml", null, "B=2"));
+                host.Click("Open");
+                host.ClickTab(1, MouseButtons.Right);
+                host.Click("Close File");
                 host.Edit(0, "Name", "A");
                 host.Answer(untitled);
                 host.Click("Save");
                 Assert.Equal(new[] { "A=", "" }, Hosted.Saved(untitled));
                 Assert.Equal("untitled.xml", list.Items[0].Text);
+                host.Answer(untitled);
+                host.Click("Open");
+                Assert.Single(list.Items);
 
                 string copy = Path.Combine(host.Dir, "copy.xml");
                 host.Answer(copy);
@@ -131,10 +138,12 @@ namespace RALNOZA.TesterConfigTTD.Tests
 
                 host.ClickTab(1, MouseButtons.Right);
                 host.Click("Close File");
-                host.Answer(DialogResult.No, DialogResult.No);
+                string saved = Path.Combine(host.Dir, "saved.xml");
+                host.Answer(DialogResult.Yes, saved, DialogResult.No);
                 host.Click("Close All");
+                Assert.Equal(new[] { "" }, Hosted.Saved(saved));
 
-                Assert.Equal(new[] { "Open", "Open", "Do you want to save " + untitled + "?", "Do you want to save two.xml?" }, host.Shown);
+                Assert.Equal(new[] { "Open", "Open", "Do you want to save " + untitled + "?", "Save As", "Do you want to save two.xml?" }, host.Shown);
                 Assert.Empty(list.Items);
                 Assert.Empty(host.Rows());
                 Assert.False(host.Get<MenuStrip>("menuStrip").Items[6].Enabled);

@@ -25,6 +25,12 @@ namespace RALNOZA.TesterConfigTTD.Tests
 
                 Assert.Equal(new[] { "Own=2" }, Hosted.Rows(host.PlugIn.GetConfiguration(file, false)));
                 Assert.Single(host.Get<ListView>("listViewConfigs").Items);
+
+                host.Edit(0, "Value", "3");
+                host.PlugIn.GetConfiguration(host.Config("other.xml", null, "B=2"), false);
+                host.Answer(DialogResult.Yes);
+                host.PlugIn.MenuMessages("Open");
+                Assert.Equal(new[] { "Own=3", "" }, Hosted.Saved(file));
             }
         }
 
@@ -38,9 +44,13 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 host.PlugIn.MenuMessages("Save");
                 Assert.Equal(new[] { "Own=1", "Linked=1" }, Hosted.Rows(host.PlugIn.GetConfiguration()));
 
+                host.Edit(0, "Value", "2");
+                host.PlugIn.GetConfiguration(host.Config("other.xml", null, "B=2"), false);
                 host.Tree(Path.Combine(host.Dir, "missing.xml"));
-                host.Answer(DialogResult.OK, DialogResult.OK);
+                host.Answer(DialogResult.Yes, DialogResult.OK, DialogResult.OK);
                 host.PlugIn.MenuMessages("Save");
+                Assert.Equal(new[] { "Own=2", Path.Combine(host.Dir, "link.xml") }, Hosted.Saved(main));
+                Assert.Equal("other.xml", ((ListViewItem)Assert.Single(host.Get<ListView>("listViewConfigs").Items)).Text);
                 Assert.Null(host.PlugIn.GetConfiguration());
 
                 host.Tree(main);
@@ -50,7 +60,7 @@ namespace RALNOZA.TesterConfigTTD.Tests
                 host.PlugIn.MenuMessages("Save");
                 Assert.Null(host.PlugIn.GetConfiguration());
 
-                Assert.Equal(new[] { "Tester Configuration file does not exist.", "Tester Configuration file does not exist.", "Tester Configuration link file does not exist.", "Tester Configuration link file does not exist." }, host.Shown);
+                Assert.Equal(new[] { "Do you want to save main.xml?", "Tester Configuration file does not exist.", "Tester Configuration file does not exist.", "Tester Configuration link file does not exist.", "Tester Configuration link file does not exist." }, host.Shown);
             }
         }
 

@@ -203,15 +203,15 @@ namespace RALNOZA.TesterConfigTTD.Tests
         }
 
         /// <summary>
-        /// Clicks a tab of the file list with the mouse button on the list's item control, which
-        /// takes the clicks under Mono and reads the pointer's place, and checks that no rename box
-        /// opened there.
+        /// Clicks a tab of the file list, or its empty space for index -1, with the mouse button on
+        /// the list's item control, which takes the clicks under Mono and reads the pointer's place,
+        /// and checks that no rename box opened there.
         /// </summary>
         public void ClickTab(int index, MouseButtons button)
         {
             ListView list = Get<ListView>("listViewConfigs");
             Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
-            Rectangle tab = list.Items[index].Bounds;
+            Rectangle tab = index < 0 ? new Rectangle(60, 400, 0, 0) : list.Items[index].Bounds;
             Cursor.Position = list.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2));
             Click(items, tab, button);
             foreach (Control box in items.Controls)

@@ -55,7 +55,11 @@ namespace RALNOZA.TesterConfigTTD.Tests
             {
                 host.Answer(host.Config("main.xml", host.Config("link.xml", null, "Linked=1"), "Own=1"));
                 host.Click("Open");
+                host.ClickTab(-1, MouseButtons.Left);
+                host.Click("Open Linked File");
+                Assert.Single(host.Get<ListView>("listViewConfigs").Items);
 
+                host.ClickTab(0, MouseButtons.Left);
                 host.Click("Open Linked File");
 
                 Assert.Equal("link.xml", host.Get<ListView>("listViewConfigs").Items[1].Text);
