@@ -1,4 +1,3 @@
-#pragma warning disable 162
 using System;
 using System.Collections;
 using System.Collections.Generic;
