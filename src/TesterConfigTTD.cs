@@ -904,7 +904,7 @@ namespace RALNOZA.TesterConfigTTD
                         // openFiles is keyed by the exact string given to OpenFile, which here is
                         // file itself. If OpenFile failed there is no entry, and the lookup throws
                         // into the catch below.
-                        ArrayOfSerialConfig c = (ArrayOfSerialConfig)openFiles[file];
+                        ArrayOfSerialConfig c = openFiles[file];
                         // A file becomes the active configuration for the host only if its link is
                         // present or it has no link.
                         if (c.LinkFilePreesentStatus == ArrayOfSerialConfig.MergeFileStatus.LinkFilePresent || c.LinkFilePreesentStatus == ArrayOfSerialConfig.MergeFileStatus.NoMerger)
@@ -994,7 +994,7 @@ namespace RALNOZA.TesterConfigTTD
                 // Resyncs ConfigFileName from the tree file before the lookup below.
                 SaveCheck();
                 // A tab without an openFiles entry counts as saved, so no prompt is shown for it.
-                if (openFiles.ContainsKey(currentDisplayedFile) && (bool)(openFiles[currentDisplayedFile]).SaveFlag)
+                if (openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag)
                 {
                     DialogResult discardChanges = MessageBox.Show(this, "The tester configuration file is not saved. Do you want to save it?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                     if (discardChanges == DialogResult.Yes) SaveXml();
@@ -1445,7 +1445,7 @@ namespace RALNOZA.TesterConfigTTD
                 // them. The unsaved mark is kept.
                 bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                 openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(isEmbed);
-                currentConfig = (ArrayOfSerialConfig)openFiles[currentDisplayedFile];
+                currentConfig = openFiles[currentDisplayedFile];
                 currentConfig.SaveFlag = saveFlag;
                 linkConfig = LoadConfig(fileName);
                 // Validate returns true when a local row shares a name with the incoming file.
@@ -1493,7 +1493,7 @@ namespace RALNOZA.TesterConfigTTD
         {
             try
             {
-                if (((ArrayOfSerialConfig)openFiles[currentDisplayedFile]).LinkFile != string.Empty)
+                if (openFiles[currentDisplayedFile].LinkFile != string.Empty)
                 {
                     DialogResult discardChanges = MessageBox.Show(this, "Merged information will be REMOVED. Are you sure you want to remove link?", "Confirm Link Remove", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
                     if (discardChanges == DialogResult.OK)
@@ -1513,7 +1513,7 @@ namespace RALNOZA.TesterConfigTTD
                         dataGridView.ClearSelection();
                         dataGridView_SelectionChanged(null, null);
                         openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(false);
-                        ((ArrayOfSerialConfig)openFiles[currentDisplayedFile]).LinkFile = string.Empty;
+                        openFiles[currentDisplayedFile].LinkFile = string.Empty;
                         // Marked unsaved so the removal is written on the next save.
                         openFiles[currentDisplayedFile].SaveFlag = true;
                     }
@@ -1690,7 +1690,7 @@ namespace RALNOZA.TesterConfigTTD
                     return;
                 currentDisplayedFile = fileName;
                 ArrayOfSerialConfig currentConfig = new ArrayOfSerialConfig();
-                currentConfig = (ArrayOfSerialConfig)openFiles[fileName];
+                currentConfig = openFiles[fileName];
                 UpdateLabels(currentConfig);
                 dataGridView.Columns[LINKFILE].ReadOnly = true;
                 // Link locking and flag locking are applied here only when the link is present.
@@ -1713,7 +1713,7 @@ namespace RALNOZA.TesterConfigTTD
             //set all merger entriy rows in grid to read only. .
             for (int r = 0; r < dataGridView.Rows.Count; r++)
             {
-                DataGridViewRow gridRow = (DataGridViewRow)dataGridView.Rows[r];
+                DataGridViewRow gridRow = dataGridView.Rows[r];
                 if (!gridRow.IsNewRow)
                 {
                     // A row counts as linked when its Link File is non-blank. Such rows are locked
@@ -1767,7 +1767,7 @@ namespace RALNOZA.TesterConfigTTD
                         UpdateLabels(currentConfig);
                         // Reads back through the selected item, which AddToListView has just
                         // selected.
-                        dataGridView.DataSource = (DataTable)listViewConfigs.SelectedItems[0].Tag;
+                        dataGridView.DataSource = listViewConfigs.SelectedItems[0].Tag;
                         FurnishGrid();
 
                         // store merged configuration in delegate
@@ -2050,10 +2050,10 @@ namespace RALNOZA.TesterConfigTTD
                     // only when its SaveFlag is set.
                     bool shouldSave = true;
                     string displayName = "";
-                    if ((openFiles.ContainsKey(fileName)))
+                    if (openFiles.ContainsKey(fileName))
                     {
-                        displayName = ((ArrayOfSerialConfig)openFiles[fileName]).Name;
-                        if (!(bool)((ArrayOfSerialConfig)openFiles[fileName]).SaveFlag)
+                        displayName = openFiles[fileName].Name;
+                        if (!openFiles[fileName].SaveFlag)
                             shouldSave = false;
                     }
                     else
@@ -2247,7 +2247,7 @@ namespace RALNOZA.TesterConfigTTD
                 // keeps the unsaved mark.
                 bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                 openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(false);
-                ArrayOfSerialConfig currentConfig = (ArrayOfSerialConfig)openFiles[currentDisplayedFile];
+                ArrayOfSerialConfig currentConfig = openFiles[currentDisplayedFile];
                 currentConfig.SaveFlag = saveFlag;
                 if (currentConfig.LinkFile != string.Empty)
                 {
@@ -2273,7 +2273,7 @@ namespace RALNOZA.TesterConfigTTD
 
             if (openFiles.ContainsKey(Tabfilename))
             {
-                ArrayOfSerialConfig aSerialConfig = (ArrayOfSerialConfig)openFiles[Tabfilename];
+                ArrayOfSerialConfig aSerialConfig = openFiles[Tabfilename];
                 // Every status other than NoMerger goes on to OpenConfig, including a missing link
                 // file. OpenConfig then reports the missing file.
                 if (aSerialConfig.LinkFilePreesentStatus == ArrayOfSerialConfig.MergeFileStatus.NoMerger)
@@ -2343,7 +2343,7 @@ namespace RALNOZA.TesterConfigTTD
                     openFiles[currentDisplayedFile].SaveFlag = saveFlag;
                     // Embedding the file that is already linked is refused until the link is
                     // removed.
-                    if (fileName == ((ArrayOfSerialConfig)openFiles[currentDisplayedFile]).LinkFile)
+                    if (fileName == openFiles[currentDisplayedFile].LinkFile)
                     {
                         DialogResult discardChanges = MessageBox.Show(this, "If you want to embed the same file that you have link to, you need to remove the link first and then embed the file. Do you want to remove the current link?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                         if (discardChanges == DialogResult.Yes)
@@ -2456,7 +2456,7 @@ namespace RALNOZA.TesterConfigTTD
                 mergerTable = LoadGrid(mySerialConfig);
                 listViewConfigs.SelectedItems[0].Tag = mergerTable;
                 UpdateLabels(currentConfig);
-                dataGridView.DataSource = (DataTable)listViewConfigs.SelectedItems[0].Tag;
+                dataGridView.DataSource = listViewConfigs.SelectedItems[0].Tag;
                 FurnishGrid();
                 openFiles[currentDisplayedFile] = currentConfig;
                 // Marked unsaved so the refreshed link rows count as a change.
@@ -2618,7 +2618,7 @@ namespace RALNOZA.TesterConfigTTD
                 // when a flag is turned off.
                 for (int r = 0; r < dataGridView.Rows.Count; r++)
                 {
-                    DataGridViewRow gridRow = (DataGridViewRow)dataGridView.Rows[r];
+                    DataGridViewRow gridRow = dataGridView.Rows[r];
                     if (!gridRow.IsNewRow)
                     {
                         #region For the Editable At GoNoGoBox
