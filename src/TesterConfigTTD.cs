@@ -1438,16 +1438,14 @@ namespace RALNOZA.TesterConfigTTD
             {
                 dataGridView.Enabled = true;
                 //Then Add new link
-                ArrayOfSerialConfig currentConfig = new ArrayOfSerialConfig();
-                ArrayOfSerialConfig linkConfig = new ArrayOfSerialConfig();
                 // The grid is snapshotted first. For an embed the snapshot keeps the rows of an
                 // existing link. For a new link those rows are dropped, because the merge rebuilds
                 // them. The unsaved mark is kept.
                 bool saveFlag = openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag;
                 openFiles[currentDisplayedFile] = GetArrayOfSerialConfigFromGrid(isEmbed);
-                currentConfig = openFiles[currentDisplayedFile];
+                ArrayOfSerialConfig currentConfig = openFiles[currentDisplayedFile];
                 currentConfig.SaveFlag = saveFlag;
-                linkConfig = LoadConfig(fileName);
+                ArrayOfSerialConfig linkConfig = LoadConfig(fileName);
                 // Validate returns true when a local row shares a name with the incoming file.
                 // Those rows would take the incoming values, so the user can back out here before
                 // anything is merged.
@@ -1689,8 +1687,7 @@ namespace RALNOZA.TesterConfigTTD
                 if (!openFiles.ContainsKey(fileName))
                     return;
                 currentDisplayedFile = fileName;
-                ArrayOfSerialConfig currentConfig = new ArrayOfSerialConfig();
-                currentConfig = openFiles[fileName];
+                ArrayOfSerialConfig currentConfig = openFiles[fileName];
                 UpdateLabels(currentConfig);
                 dataGridView.Columns[LINKFILE].ReadOnly = true;
                 // Link locking and flag locking are applied here only when the link is present.
@@ -1741,8 +1738,7 @@ namespace RALNOZA.TesterConfigTTD
                 {
                     // Load configuration from file
 
-                    ArrayOfSerialConfig currentConfig = new ArrayOfSerialConfig();
-                    currentConfig = LoadConfig(fileName);
+                    ArrayOfSerialConfig currentConfig = LoadConfig(fileName);
                     if (currentConfig != null)
                     {
                         if (currentConfig.LinkFilePreesentStatus == ArrayOfSerialConfig.MergeFileStatus.LinkFilePresent)
@@ -1941,8 +1937,7 @@ namespace RALNOZA.TesterConfigTTD
                 {
                     string label = lblCurrentFileMerger.Text;
                     String[] seperator = { ": " };
-                    String[] tempStr;
-                    tempStr = label.Split(seperator, StringSplitOptions.None);
+                    String[] tempStr = label.Split(seperator, StringSplitOptions.None);
 
                     // The link path is read back from the label text, so this depends on
                     // UpdateLabels writing "Link File: " + path. Only the piece between the first
@@ -2846,8 +2841,7 @@ namespace RALNOZA.TesterConfigTTD
                 {
                     // Row header cells report column -1.
                     if (e.ColumnIndex < 0 || e.ColumnIndex >= dataGridView.Columns.Count) return;
-                    string ColHeadText = null;
-                    ColHeadText = dataGridView.Columns[e.ColumnIndex].HeaderText;
+                    string ColHeadText = dataGridView.Columns[e.ColumnIndex].HeaderText;
                     DataGridViewColumn column = dataGridView.Columns[e.ColumnIndex];
                     DataGridViewColumnHeaderCell cell = column.HeaderCell;
                     if (ColHeadText != null)
