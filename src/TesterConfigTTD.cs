@@ -1567,22 +1567,22 @@ namespace RALNOZA.TesterConfigTTD
                     // check every merger entry, if it's keys exist in the current configurationlist
                     foreach (Config mergerConfig in ((SerialConfig)linkConfig.SerialConfig[i]).Configuration)
                     {
-                        Config currentConfig2; //used when merging
+                        Config targetConfig; //used when merging
                         bool newFlag = true;
-                        // Update row of git the link exists
+                        // Update the row if its name exists
                         if (theHashMergerCurrent.ContainsKey(mergerConfig.Name.ToString()))
                         {
                             // A name found in both lists is updated in place and keeps its
                             // position. Names found only in the link file are appended at the end.
                             // Example: current A, B and link B, C give A, B (with the link file's
                             // values), C.
-                            currentConfig2 = ((Config)theHashMergerCurrent[mergerConfig.Name.ToString()]);
+                            targetConfig = (Config)theHashMergerCurrent[mergerConfig.Name.ToString()];
                             newFlag = false;
                         }
                         // add a new row
                         else
                         {
-                            currentConfig2 = new Config();
+                            targetConfig = new Config();
                         }
 
                         #region fill the current row with the merger values
@@ -1590,20 +1590,20 @@ namespace RALNOZA.TesterConfigTTD
                         // that are saved with this file. Linked rows carry the link's absolute
                         // path instead. That path makes FurnishGrid lock them and keeps them out
                         // of SaveXml.
-                        currentConfig2.LinkFile = string.Empty;
-                        if (!isEmbed) currentConfig2.LinkFile = fileName;
-                        currentConfig2.Name = mergerConfig.Name;
-                        currentConfig2.Value = mergerConfig.Value;
-                        currentConfig2.Description = mergerConfig.Description;
-                        currentConfig2.ErrorMsg = mergerConfig.ErrorMsg;
-                        currentConfig2.RegEx = mergerConfig.RegEx;
-                        currentConfig2.IncludeInTestResults = mergerConfig.IncludeInTestResults;
-                        currentConfig2.DisplayAtGoNoGo = mergerConfig.DisplayAtGoNoGo;
-                        currentConfig2.EditableAtGoNoGo = mergerConfig.EditableAtGoNoGo;
-                        currentConfig2.PartOfUnitID = mergerConfig.PartOfUnitID;
-                        currentConfig2.RememberLastValue = mergerConfig.RememberLastValue;
-                        currentConfig2.OverwriteWhenLinked = mergerConfig.OverwriteWhenLinked;
-                        currentConfig2.DropdownOptions = mergerConfig.DropdownOptions;
+                        targetConfig.LinkFile = string.Empty;
+                        if (!isEmbed) targetConfig.LinkFile = fileName;
+                        targetConfig.Name = mergerConfig.Name;
+                        targetConfig.Value = mergerConfig.Value;
+                        targetConfig.Description = mergerConfig.Description;
+                        targetConfig.ErrorMsg = mergerConfig.ErrorMsg;
+                        targetConfig.RegEx = mergerConfig.RegEx;
+                        targetConfig.IncludeInTestResults = mergerConfig.IncludeInTestResults;
+                        targetConfig.DisplayAtGoNoGo = mergerConfig.DisplayAtGoNoGo;
+                        targetConfig.EditableAtGoNoGo = mergerConfig.EditableAtGoNoGo;
+                        targetConfig.PartOfUnitID = mergerConfig.PartOfUnitID;
+                        targetConfig.RememberLastValue = mergerConfig.RememberLastValue;
+                        targetConfig.OverwriteWhenLinked = mergerConfig.OverwriteWhenLinked;
+                        targetConfig.DropdownOptions = mergerConfig.DropdownOptions;
 
                         #endregion
 
@@ -1612,7 +1612,7 @@ namespace RALNOZA.TesterConfigTTD
                         if (newFlag)
                         {
                             // add the row to the table of the current module
-                            currentSerialConfig.Configuration.Add(currentConfig2);
+                            currentSerialConfig.Configuration.Add(targetConfig);
                         }
                         #endregion
                     }
