@@ -996,8 +996,8 @@ namespace RALNOZA.TesterConfigTTD
                 // A tab without an openFiles entry counts as saved, so no prompt is shown for it.
                 if (openFiles.ContainsKey(currentDisplayedFile) && openFiles[currentDisplayedFile].SaveFlag)
                 {
-                    DialogResult discardChanges = MessageBox.Show(this, "The tester configuration file is not saved. Do you want to save it?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                    if (discardChanges == DialogResult.Yes) SaveXml();
+                    DialogResult answer = MessageBox.Show(this, "The tester configuration file is not saved. Do you want to save it?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                    if (answer == DialogResult.Yes) SaveXml();
                 }
 
                 string fileName = Path.GetFileName(ConfigFileName);
@@ -1451,8 +1451,8 @@ namespace RALNOZA.TesterConfigTTD
                 // anything is merged.
                 if (linkConfig != null && Validate(linkConfig))
                 {
-                    DialogResult discardChanges = MessageBox.Show(this, "Some information of this tester configuration will be overlapped by the link file. Do you want to continue?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                    if (discardChanges == DialogResult.No)
+                    DialogResult answer = MessageBox.Show(this, "Some information of this tester configuration will be overlapped by the link file. Do you want to continue?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                    if (answer == DialogResult.No)
                     {
                         return;
                     }
@@ -1493,8 +1493,8 @@ namespace RALNOZA.TesterConfigTTD
             {
                 if (openFiles[currentDisplayedFile].LinkFile != string.Empty)
                 {
-                    DialogResult discardChanges = MessageBox.Show(this, "Merged information will be REMOVED. Are you sure you want to remove link?", "Confirm Link Remove", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
-                    if (discardChanges == DialogResult.OK)
+                    DialogResult answer = MessageBox.Show(this, "Merged information will be REMOVED. Are you sure you want to remove link?", "Confirm Link Remove", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
+                    if (answer == DialogResult.OK)
                     {
                         lblCurrentFileMerger.Text = "";
                         lblMergerError.Text = "";
@@ -2056,8 +2056,8 @@ namespace RALNOZA.TesterConfigTTD
 
                     if (shouldSave)
                     {
-                        DialogResult discardChanges = MessageBox.Show(this, "Do you want to save " + displayName + "?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                        if (discardChanges == DialogResult.Yes)
+                        DialogResult answer = MessageBox.Show(this, "Do you want to save " + displayName + "?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                        if (answer == DialogResult.Yes)
                         {
                             // The save acts on currentDisplayedFile and the grid on screen.
                             if (currentDisplayedFile != "")
@@ -2312,8 +2312,8 @@ namespace RALNOZA.TesterConfigTTD
                 }
                 else
                 {
-                    DialogResult discardChanges = MessageBox.Show(this, "You cannot have more than one link. Do you want to remove current link?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                    if (discardChanges == DialogResult.Yes)
+                    DialogResult answer = MessageBox.Show(this, "You cannot have more than one link. Do you want to remove current link?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                    if (answer == DialogResult.Yes)
                     {
                         RemoveLink();
                     }
@@ -2340,8 +2340,8 @@ namespace RALNOZA.TesterConfigTTD
                     // removed.
                     if (fileName == openFiles[currentDisplayedFile].LinkFile)
                     {
-                        DialogResult discardChanges = MessageBox.Show(this, "If you want to embed the same file that you have link to, you need to remove the link first and then embed the file. Do you want to remove the current link?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                        if (discardChanges == DialogResult.Yes)
+                        DialogResult answer = MessageBox.Show(this, "If you want to embed the same file that you have link to, you need to remove the link first and then embed the file. Do you want to remove the current link?", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                        if (answer == DialogResult.Yes)
                         {
                             RemoveLink();
                         }
@@ -2583,8 +2583,8 @@ namespace RALNOZA.TesterConfigTTD
         {
             try
             {
-                DialogResult discardChanges = MessageBox.Show(this, "Do you really want to delete selected rows? Rows from link file would not be deleted.", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                if (discardChanges == DialogResult.Yes && dataGridView.SelectedRows.Count > 0)
+                DialogResult answer = MessageBox.Show(this, "Do you really want to delete selected rows? Rows from link file would not be deleted.", "Tester Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                if (answer == DialogResult.Yes && dataGridView.SelectedRows.Count > 0)
                 {
                     foreach (DataGridViewRow r in dataGridView.SelectedRows)
                     {
@@ -2622,9 +2622,9 @@ namespace RALNOZA.TesterConfigTTD
                         // of Unit ID implies Editable, and Editable implies Display.
                         // Convert.ToBoolean throws on the empty text of a DBNull cell; the catch
                         // then reports it and the remaining rows are left as they are.
-                        bool currentEditableAtGoNoGo = Convert.ToBoolean(gridRow.Cells[PART_OF_UNIT_ID].Value.ToString());
+                        bool partOfUnitID = Convert.ToBoolean(gridRow.Cells[PART_OF_UNIT_ID].Value.ToString());
                         //Force Editable At GoNoGo to True it the Part of Unit Id is True
-                        if (currentEditableAtGoNoGo)
+                        if (partOfUnitID)
                         {
                             if (gridRow.Cells[EDITABLE_AT_GONOGO].Value.ToString() != true.ToString())
                                 gridRow.Cells[EDITABLE_AT_GONOGO].Value = true.ToString();
@@ -2634,8 +2634,8 @@ namespace RALNOZA.TesterConfigTTD
                         #endregion
 
                         #region For the Display At GoNoGo Check Box
-                        // Read again because the block above may just have set it.
-                        currentEditableAtGoNoGo = Convert.ToBoolean(gridRow.Cells[EDITABLE_AT_GONOGO].Value.ToString());
+                        // Read after the block above, which may just have set it.
+                        bool currentEditableAtGoNoGo = Convert.ToBoolean(gridRow.Cells[EDITABLE_AT_GONOGO].Value.ToString());
                         //Force Display At GoNoGo to True it the EditableAt GoNoGo is True
                         if (currentEditableAtGoNoGo)
                         {
@@ -2778,9 +2778,9 @@ namespace RALNOZA.TesterConfigTTD
                             // Setting Editable At GoNoGo below raises this handler again for that
                             // column, which then forces Display At GoNoGo. After a single click
                             // the same chain holds as in UpdateCellActivation.
-                            bool currentEditableAtGoNoGo = Convert.ToBoolean(cell.Value.ToString());
+                            bool partOfUnitID = Convert.ToBoolean(cell.Value.ToString());
                             //Force Editable At GoNoGo to True it the Part of Unit Id is True
-                            if (currentEditableAtGoNoGo)
+                            if (partOfUnitID)
                             {
                                 if (dataGridView.Rows[e.RowIndex].Cells[EDITABLE_AT_GONOGO].Value != (object)true.ToString())
                                     dataGridView.Rows[e.RowIndex].Cells[EDITABLE_AT_GONOGO].Value = true.ToString();
